@@ -13,7 +13,7 @@ public class Spawner : MonoBehaviour
 
     void Update()
     {
-        
+        SpawnujZombie1();
     }
 
     private void SpawnujZombie1()
