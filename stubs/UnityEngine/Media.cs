@@ -10,7 +10,7 @@ namespace UnityEngine
 	/// </summary>
 	public class Camera : Component
 	{
-		public const float ScreenWidth = 800f, ScreenHeight = 480f, PixelsPerUnit = ScreenHeight / 10f;
+		const float ScreenWidth = 800f, ScreenHeight = 480f, PixelsPerUnit = ScreenHeight / 10f;
 
 		public static Camera main
 		{

@@ -57,7 +57,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public const float Gravity = -9.81f, Friction = 0.4f;
+		const float Gravity = -9.81f, Friction = 0.4f;
 		internal static HashSet<Tuple<Collider2D, Collider2D>> contacts = new HashSet<Tuple<Collider2D, Collider2D>>();
 
 		static List<Collider2D> Colliders()

@@ -93,7 +93,7 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static readonly List<GameObject> Objects = new List<GameObject>();
 		public static string Scene { get; private set; }
-		public static string PrefsFile = "PlayerPrefs.txt";
+		public static string PrefsFile;
 		public static bool Quitting;
 		internal static string pending;
 		static readonly Dictionary<Tuple<Type, string>, MethodInfo> messages = new Dictionary<Tuple<Type, string>, MethodInfo>();
