@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -81,7 +82,7 @@ public static class Program
 	static void Show()
 	{
 		Console.WriteLine("Scene: " + Host.Scene);
-		foreach (GameObject o in Host.Objects)
+		foreach (GameObject o in Host.Objects.Where(o => o.activeInHierarchy))
 		{
 			Text text = o.GetComponent<Text>();
 			SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();
@@ -92,7 +93,7 @@ public static class Program
 			else if (sprite != null && sprite.sprite != null) shown = sprite.sprite.name + (sprite.color.a < 1f ? " alpha " + sprite.color.a.ToString("f2", CultureInfo.InvariantCulture) : "");
 			else if (image != null && image.sprite != null) shown = image.sprite.name;
 			else if (toggle != null) shown = toggle.isOn ? "on" : "off";
-			if (!o.activeInHierarchy || (shown == null && o.tag == "Untagged")) continue;
+			if (shown == null && o.tag == "Untagged") continue;
 			Vector3 p = o.transform.position;
 			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} ({1:f1}, {2:f1}) {3}", o.name, p.x, p.y, shown).TrimEnd());
 		}

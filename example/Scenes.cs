@@ -84,7 +84,7 @@ public static class Scenes
 		jump.Sila10_sprite = Art("Sila10");
 		jump.Sila11_sprite = Art("Sila11");
 		jump.BunnySpawnPoint = Make("BunnySpawnPoint", 0f, -2.6f, null).transform;
-		jump.MainCamera = Make("Main Camera", 0f, 0f, null);
+		jump.MainCamera = new GameObject("Main Camera");
 		jump.MainCamera.transform.position = new Vector3(5f, 0f, -10f);
 		jump.MainCamera.tag = "MainCamera";
 		jump.MainCamera.AddComponent<Camera>();

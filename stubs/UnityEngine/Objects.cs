@@ -19,7 +19,7 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = ((GameObject)original).CopyTree(null, map);
 			copy.name = original.name + "(Clone)";
-			foreach (Object o in map.Values.ToArray())
+			foreach (Object o in map.Values)
 			{
 				if (o is Component) Remap((Component)o, map);
 			}
