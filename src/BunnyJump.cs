@@ -134,7 +134,7 @@ public class BunnyJump : MonoBehaviour
 			if(DoubleJumpCount > 0)
 			{
 				// Slow motion at 20% speed while aiming; every path through the release block
-				// below sets it back to 1.
+				// below, and the popup, set it back to 1.
 				Time.timeScale = 0.2f;
 				// Only targets ahead of the rabbit are valid; aiming behind hides the power
 				// indicator.
@@ -334,6 +334,7 @@ public class BunnyJump : MonoBehaviour
 		GamesPlayed_text.text = "Runs: " + GamesPlayedBJ.ToString();
 		PopupActive = !PopupActive;
 		PopupESC.SetActive(PopupActive);
+		Time.timeScale = 1f; // a release while the popup is open skips the release block
 	}
 	
 	/// <summary>

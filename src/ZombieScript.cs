@@ -43,7 +43,8 @@ public class ZombieScript : MonoBehaviour
 
             if (Obj == null)
             {
-                // Leaves the enemy active when the effect pool is empty.
+                // No effect when the effect pool is empty, but the enemy still goes.
+                gameObject.SetActive(false);
                 return;
             }
 

@@ -136,6 +136,12 @@ public class GameTests
 		Run("wait 200");
 		Assert.All(parts, p => Assert.False(p.activeSelf));
 		Assert.Equal("0.0", Shown("Combo"));
+		for (GameObject e; (e = PoolerScript.Instance.SpawnujZombieDeathSpawner()) != null; ) e.SetActive(true);
+		GameObject next = Active("Zombie").First(z => z.transform.position.x == 10f);
+		Bunny.position = next.transform.position;
+		Run("wait 1");
+		Assert.Equal("2.0", Shown("Zombie"));
+		Assert.False(next.activeSelf);
 	}
 
 	[Fact]
@@ -203,6 +209,8 @@ public class GameTests
 		Assert.Equal(0f, BunnyJump.Instance.rigidbody2D.velocity.x);
 		Run("key Escape");
 		Assert.False(BunnyJump.Instance.PopupESC.activeSelf);
+		Run("press 304 192", "key Escape", "release", "key Escape");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
