@@ -78,7 +78,7 @@ public class BunnyJump : MonoBehaviour
 		
 		BunnyAnimator = GetComponent<Animator>();
 		ForceDisplay.SetActive(false);
-		BunnyParticle = BunnyParticle.GetComponent<ParticleSystem>() as ParticleSystem;
+		BunnyParticle = BunnyParticle.GetComponent<ParticleSystem>();
 		BunnyParticle.enableEmission = false;
 		PopupActive = false;
 		FirstClick = true;
@@ -216,7 +216,7 @@ public class BunnyJump : MonoBehaviour
 				
 				// Horizontal pull is halved and vertical kept, e.g. a target 8 right and 4 up
 				// gives an impulse of (4, 4).
-				var cel = new Vector2(((hit.point.x - transform.position.x)/2), ((hit.point.y - transform.position.y)*1)); // DZIEL PRZEZ X Zeby nie by³o za daleko
+				var cel = new Vector2(((hit.point.x - transform.position.x)/2), ((hit.point.y - transform.position.y)*1)); // DZIEL PRZEZ X Zeby nie było za daleko
 				if(hit.point.x - transform.position.x < 0) // jesli kliknal z tylu x zero
 				{
 					cel.x = 0.0f;
