@@ -11,10 +11,9 @@ public class CameraSmoothFolow : MonoBehaviour
 	
 	void Update () 
 	{	
-		Vector3 pozycja = transform.position;
 		// Only x is smoothed; y and z stay fixed at 0 and -10, so the camera never follows
 		// vertically.
-		float pozycjaX = Mathf.SmoothDamp(pozycja.x, target.position.x+Xoffset, ref xVelocity, smoothTime);
+		float pozycjaX = Mathf.SmoothDamp(transform.position.x, target.position.x+Xoffset, ref xVelocity, smoothTime);
 		transform.position = new Vector3(pozycjaX, 0f, -10f);		
 	}
 }

@@ -16,9 +16,7 @@ public class NieboDuplicate : MonoBehaviour
     }
     void Update() 
     {
-		float Odleglosc;
-		Vector3 pozycja = transform.position;
-		Odleglosc = pozycja.x - Bunny.transform.position.x;
+		float Odleglosc = transform.position.x - Bunny.transform.position.x;
 		// The sky tile deactivates once it is 30 units behind the rabbit, returning to the pool.
 		if(Odleglosc <= -30f)
 		{
