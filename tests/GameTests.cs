@@ -6,8 +6,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the example's scenes, stepped with typed commands as a player types them.
-/// The engine's state is static, so the tests share one class and run one after another.
+/// One test for each thing the game does, through the example's scenes, stepped with typed
+/// commands as a player types them. The engine's state is static, so the tests share one class and
+/// run one after another.
 /// </summary>
 public class GameTests
 {
